@@ -96,12 +96,13 @@ namespace UnityEngine
 				if (go.tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		// Reaches every behaviour on the object, enabled or not, as in Unity.
+		// Reaches every behaviour on an active object, enabled or not, as in Unity.
 		public void SendMessage (string methodName) { SendMessage (methodName, null); }
 		public void SendMessage (string methodName, object value)
 		{
-			foreach (Component c in components.ToArray ())
-				if (c is MonoBehaviour) EngineHost.Call ((MonoBehaviour)c, methodName, value);
+			if (activeInHierarchy)
+				foreach (Component c in components.ToArray ())
+					if (c is MonoBehaviour) EngineHost.Call ((MonoBehaviour)c, methodName, value);
 		}
 	}
 
