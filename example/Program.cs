@@ -110,14 +110,29 @@ static class Program
 	{
 		GameObject hero = GameObject.FindGameObjectWithTag ("hero");
 		return string.Format (CultureInfo.InvariantCulture,
-			"game: time {0}{1}, coin {2}, {3}, hero x {4:F2} facing {5} bar {6:F2} trigger {7}, towers {8:F2}/{9:F2}, enemies {10}{17}, heroes {11}, buy {12}, skills {13}, covers {14}, pause {15}, timeScale {16}",
+			"game: time {0}{1}, coin {2}, {3}, hero x {4:F2} facing {5} bar {6:F2} trigger {7}, towers {8:F2}/{9:F2}, costs {18}, stars {19}, enemies {10}{17}, heroes {11}, buy {12}, skills {13}, covers {14}, pause {15}, timeScale {16}",
 			Text ("lblMin"), Text ("lblSec"), Text ("lblCoin"), Text ("lblLevelHero"),
 			hero.transform.position.x, Hero_Controller.moveAward ? "right" : "left",
 			Scenes.Named ("health_bar_hero").GetComponent<UISprite> ().fillAmount, hero.GetComponent<Animator> ().lastTrigger,
 			Scenes.Named ("tower_hero_bar").GetComponent<UISprite> ().fillAmount, Scenes.Named ("tower_enemy_bar").GetComponent<UISprite> ().fillAmount,
 			GamePlay.listOfEnemy.Count, GamePlay.listOfHero.Count,
 			Enabled ("btnNv", 4), Enabled ("btnSkill", 3), Shown ("bg_dark", 5, 7),
-			GamePlay.pause ? "yes" : "no", Time.timeScale, Bars ());
+			GamePlay.pause ? "yes" : "no", Time.timeScale, Bars (),
+			Text ("lblNv1") + "/" + Text ("lblNv2") + "/" + Text ("lblNv3") + "/" + Text ("lblNv4"), Stars ());
+	}
+
+	// How many of its five stars each soldier shows.
+	static string Stars ()
+	{
+		GamePlay gp = Scenes.Named ("Camera").GetComponent<GamePlay> ();
+		string s = "";
+		for (int i = 1; i <= 4; i++) {
+			int shown = 0;
+			for (int j = 1; j <= 5; j++)
+				if (((GameObject)typeof (GamePlay).GetField ("star" + i + "_" + j).GetValue (gp)).activeSelf) shown++;
+			s += (i > 1 ? "/" : "") + shown;
+		}
+		return s;
 	}
 
 	// The health bars of the enemies and the boss.

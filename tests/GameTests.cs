@@ -86,6 +86,8 @@ public class GameTests : SceneTest
 	[Fact]
 	public void LevelsOutsideOneToFifteenStartNoWaves ()
 	{
+		// Such a level leaves the towers' static health as it was: a fresh process has none.
+		Tower_Hero_Controller.health = Tower_Enemy_Controller.health = 1500;
 		LoadGame (16, 0);
 		Wait (31);
 		Assert.Single (GamePlay.listOfEnemy);

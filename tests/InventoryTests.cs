@@ -62,8 +62,13 @@ public class InventoryTests : SceneTest
 		Click ("slotWeapon");
 		Assert.Same (sword, UIItemSlot.heldItem);
 		Assert.Null (Equipment.GetItem (InvBaseItem.Slot.Weapon));
+		// An equipment slot hands an item of another slot back.
+		Click ("slotBody");
+		Assert.Same (sword, UIItemSlot.heldItem);
+		Assert.Null (Equipment.GetItem (InvBaseItem.Slot.Body));
 		EngineHost.Step (1f / 30);
 		Assert.Equal (0, Named ("pointWeapon").transform.childCount);
+		Assert.Equal (0, Named ("pointBody").transform.childCount);
 		Click ("storage0");
 		Assert.Null (UIItemSlot.heldItem);
 		Assert.Same (sword, storage.GetItem (0));

@@ -96,10 +96,12 @@ public class UnitTests : SceneTest
 		LoadGame (1, 0);
 		Click ("btnNv2");
 		Click ("btnNv4");
-		Wait (1.1f);
+		// The soldiers come out in the last of these frames, started before it ends.
+		Wait (1);
 		Anim ("soldier2", "Attack");
 		Anim ("soldier4", "Attack");
 		GameObject stone = Find ("stone"), spear = Find ("spear");
+		Assert.Same (Named ("Bg").transform, stone.transform.parent);
 		float x = stone.transform.position.x;
 		Wait (1);
 		Assert.Equal (x + 1, stone.transform.position.x, 2);

@@ -52,9 +52,10 @@ public class InvEquipment : MonoBehaviour
 	public void Equip (InvGameItem item) { Replace (item.baseItem.slot, item); }
 
 	// Stores the item and returns the one it replaces; each attachment point below for that slot
-	// shows the new item's model, or none.
+	// shows the new item's model, or none. An item of another slot is handed back unchanged.
 	public InvGameItem Replace (InvBaseItem.Slot slot, InvGameItem item)
 	{
+		if (item != null && item.baseItem.slot != slot) return item;
 		InvGameItem prev = GetItem (slot);
 		mItems[slot] = item;
 		foreach (InvAttachmentPoint ap in gameObject.GetComponentsInChildren<InvAttachmentPoint> ())
