@@ -94,16 +94,17 @@ public class Enemy4_Controller : MonoBehaviour {
 					health -= (i) *40;
 				}
 			}
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "fire") {
+			CancelInvoke ("BloodCountDown");
 			InvokeRepeating ("BloodCountDown", 0f, 0.1f);
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "ice") {
 			health -= (float)(50);
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "sword_hero" && Hero_Controller.damage > 0) {
 			health -= Hero_Controller.damage;
 			Blood();

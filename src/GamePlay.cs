@@ -907,7 +907,7 @@ public class GamePlay : MonoBehaviour {
 			AutoFade.LoadLevel("Level",1,1,Color.gray);				
 		}
 	}
-	void FixedUpdate(){
+	void LateUpdate(){
 		DetectTouch();
 	}
 	
@@ -918,11 +918,10 @@ public class GamePlay : MonoBehaviour {
 				Vector3 posClick=gameObject.camera.ScreenToWorldPoint(toc.position);
 				print(posClick);
 				// Touches above y = -25/60 set the facing by which side of the hero they fall on;
-				// lower touches, on the UI bar, are ignored. The comparison uses the hero prefab's
-				// position, not the spawned hero.
-				if(posClick.x>hero.transform.position.x && posClick.y > -25/60f){
+				// lower touches, on the UI bar, are ignored.
+				if(posClick.x>GameObject.FindGameObjectWithTag("hero").transform.position.x && posClick.y > -25/60f){
 					Hero_Controller.moveAward=true;
-				}else if(posClick.x<hero.transform.position.x && posClick.y > -25/60f){
+				}else if(posClick.x<GameObject.FindGameObjectWithTag("hero").transform.position.x && posClick.y > -25/60f){
 					Hero_Controller.moveAward=false;
 				}
 			}

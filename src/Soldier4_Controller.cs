@@ -82,7 +82,7 @@ public class Soldier4_Controller : MonoBehaviour {
 	void Attack()
 	{
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (attackSound);
-		gameObject.GetComponent<AudioSource> ().PlayOneShot (attackSound);
+		gameObject.GetComponent<AudioSource> ().PlayOneShot (attackSound2);
 		// The spear spawns slightly above the soldier's origin. It is then parented under bg and
 		// scaled to 0.3 in that space.
 		GameObject spear_ = Instantiate (spear, new Vector3 (transform.position.x, transform.position.y + 0.05416667f, 0), spear.transform.rotation) as GameObject;

@@ -82,22 +82,23 @@ public class Tower_Enemy_Controller : MonoBehaviour {
 			}
 			transform.GetComponent<UISprite> ().color = new Color32(60, 60, 60, 255);
 			transform.GetChild (0).GetComponent<UISprite> ().color = new Color32(60, 60, 60, 255);
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "fire") {
 			// Fire drains hero_level times 0.4 every 0.1 s until DeEffect cancels it, e.g. hero
 			// level 5 loses 20 per second.
+			CancelInvoke ("BloodCountDown");
 			InvokeRepeating ("BloodCountDown", 0f, 0.1f);
 			transform.GetComponent<UISprite> ().color = new Color32(255, 161, 161, 255);
 			transform.GetChild (0).GetComponent<UISprite> ().color = new Color32(255, 161, 161, 255);
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "ice") {
 			transform.GetComponent<UISprite> ().color = new Color32(103, 173, 255, 255);
 			transform.GetChild (0).GetComponent<UISprite> ().color = new Color32(103, 173, 255, 255);
 			health -= (float)(50);
-			StopCoroutine (DeEffect ());
-			StartCoroutine (DeEffect ());
+			StopCoroutine ("DeEffect");
+			StartCoroutine ("DeEffect");
 		}else if (coll.gameObject.tag == "sword_hero" && Hero_Controller.damage > 0) {
 			health -= Hero_Controller.damage;
 		} else if (coll.gameObject.tag == "sword_sol1" && Soldier1_Controller.damage > 0) {

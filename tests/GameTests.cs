@@ -221,7 +221,8 @@ public class GameTests : SceneTest
 		EngineHost.TouchBegan (new Vector2 (700, 50));
 		EngineHost.Step (1f / 30);
 		Assert.False (Hero_Controller.moveAward);
-		EngineHost.TouchBegan (new Vector2 (700, 300));
+		// Right of the spawned hero, left of where his prefab stands.
+		EngineHost.TouchBegan (new Vector2 (300, 300));
 		EngineHost.Step (1f / 30);
 		Assert.True (Hero_Controller.moveAward);
 	}

@@ -172,9 +172,15 @@ public class UnitTests : SceneTest
 		Hit (tower, "fire");
 		Hit (enemy, "fire");
 		Assert.NotEqual (new Color (1, 1, 1, 1), tower.GetComponent<UISprite> ().color);
-		Wait (10.5f);
-		Assert.InRange (Tower_Enemy_Controller.health, 1959f, 1961f);
-		Assert.InRange (Bar (enemy), 259 / 300f, 261 / 300f);
+		// A second burn runs ten seconds from itself, at the same rate.
+		Wait (5);
+		Hit (tower, "fire");
+		Hit (enemy, "fire");
+		Wait (5.5f);
+		Assert.NotEqual (new Color (1, 1, 1, 1), tower.GetComponent<UISprite> ().color);
+		Wait (5);
+		Assert.InRange (Tower_Enemy_Controller.health, 1939f, 1941f);
+		Assert.InRange (Bar (enemy), 239 / 300f, 241 / 300f);
 		Assert.Equal (new Color (1, 1, 1, 1), tower.GetComponent<UISprite> ().color);
 		float health = Tower_Enemy_Controller.health, bar = Bar (enemy);
 		Wait (2);

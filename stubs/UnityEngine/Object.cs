@@ -124,8 +124,9 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		public void StartCoroutine (IEnumerator routine) { EngineHost.StartRoutine (this, routine); }
-		public void StopCoroutine (IEnumerator routine) { EngineHost.Stop (t => t.routine == routine); }
+		public void StartCoroutine (IEnumerator routine) { EngineHost.StartRoutine (this, routine, null); }
+		public void StartCoroutine (string methodName) { EngineHost.StartRoutine (this, (IEnumerator)EngineHost.Call (this, methodName, null), methodName); }
+		public void StopCoroutine (string methodName) { EngineHost.Stop (t => t.owner == this && t.name == methodName); }
 		public void InvokeRepeating (string methodName, float time, float repeatRate) { EngineHost.AddInvoke (this, methodName, time, repeatRate); }
 		public void CancelInvoke () { EngineHost.Stop (t => t.owner == this && t.invoke != null); }
 		public void CancelInvoke (string methodName) { EngineHost.Stop (t => t.owner == this && t.invoke == methodName); }
