@@ -94,7 +94,7 @@ public class Enemy1_Controller : MonoBehaviour {
 		if (coll.gameObject.tag == "lighting") {
 			for (int i = 1; i <= 15; i++) {
 				if (i == PlayerPrefs.GetInt ("hero_level")) {
-					health -= (i) *40;
+					health -= i*40;
 				}
 			}
 			StopCoroutine ("DeEffect");
@@ -105,7 +105,7 @@ public class Enemy1_Controller : MonoBehaviour {
 			StopCoroutine ("DeEffect");
 			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "ice") {
-			health -= (float)(50);
+			health -= 50;
 			StopCoroutine ("DeEffect");
 			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "sword_hero" && Hero_Controller.damage > 0) {
@@ -128,7 +128,7 @@ public class Enemy1_Controller : MonoBehaviour {
 	void BloodCountDown(){
 		for (int i = 1; i <= 15; i++) {
 			if (i == PlayerPrefs.GetInt ("hero_level")) {
-				health -= (i) * 0.4f;
+				health -= i * 0.4f;
 			}
 		}
 	}

@@ -93,7 +93,7 @@ public class Enemy2_Controller : MonoBehaviour {
 		if (coll.gameObject.tag == "lighting") {
 			for (int i = 1; i <= 15; i++) {
 				if (i == PlayerPrefs.GetInt ("hero_level")) {
-					health -= (i) *40;
+					health -= i*40;
 				}
 			}
 			StopCoroutine ("DeEffect");
@@ -104,7 +104,7 @@ public class Enemy2_Controller : MonoBehaviour {
 			StopCoroutine ("DeEffect");
 			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "ice") {
-			health -= (float)(50);
+			health -= 50;
 			StopCoroutine ("DeEffect");
 			StartCoroutine ("DeEffect");
 		} else if (coll.gameObject.tag == "sword_hero" && Hero_Controller.damage > 0) {
@@ -127,7 +127,7 @@ public class Enemy2_Controller : MonoBehaviour {
 	void BloodCountDown(){
 		for (int i = 1; i <= 15; i++) {
 			if (i == PlayerPrefs.GetInt ("hero_level")) {
-				health -= (i) * 0.4f;
+				health -= i * 0.4f;
 			}
 		}
 	}

@@ -41,7 +41,7 @@ public class Tower_Enemy_Controller : MonoBehaviour {
 	{
 		for (int i = 1; i <= 15; i++) {
 			if (i == PlayerPrefs.GetInt ("level")) {
-				health = (i) * 2000;
+				health = i * 2000;
 			}
 		}
 	}
@@ -77,7 +77,7 @@ public class Tower_Enemy_Controller : MonoBehaviour {
 			// outside 1 to 15 deals nothing.
 			for (int i = 1; i <= 15; i++) {
 				if (i == PlayerPrefs.GetInt ("hero_level")) {
-					health -= (i) *40;
+					health -= i*40;
 				}
 			}
 			transform.GetComponent<UISprite> ().color = new Color32(60, 60, 60, 255);
@@ -96,7 +96,7 @@ public class Tower_Enemy_Controller : MonoBehaviour {
 		} else if (coll.gameObject.tag == "ice") {
 			transform.GetComponent<UISprite> ().color = new Color32(103, 173, 255, 255);
 			transform.GetChild (0).GetComponent<UISprite> ().color = new Color32(103, 173, 255, 255);
-			health -= (float)(50);
+			health -= 50;
 			StopCoroutine ("DeEffect");
 			StartCoroutine ("DeEffect");
 		}else if (coll.gameObject.tag == "sword_hero" && Hero_Controller.damage > 0) {
@@ -115,7 +115,7 @@ public class Tower_Enemy_Controller : MonoBehaviour {
 	{
 		for (int i = 1; i <= 15; i++) {
 			if (i == PlayerPrefs.GetInt ("hero_level")) {
-				health -= (i) * 0.4f;
+				health -= i * 0.4f;
 			}
 		}
 	}

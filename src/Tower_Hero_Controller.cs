@@ -65,7 +65,7 @@ public class Tower_Hero_Controller : MonoBehaviour {
 			if (i == PlayerPrefs.GetInt ("level")) {
 				// Health is the level times 1500, e.g. level 4 gives 6000. A level outside 1 to 15
 				// leaves the previous static value in place.
-				health = (i) *1500;
+				health = i*1500;
 			}
 		}
 	}
