@@ -112,7 +112,7 @@ static class Program
 		return string.Format (CultureInfo.InvariantCulture,
 			"game: time {0}{1}, coin {2}, {3}, hero x {4:F2} facing {5} bar {6:F2} trigger {7}, towers {8:F2}/{9:F2}, costs {18}, stars {19}, enemies {10}{17}, heroes {11}, buy {12}, skills {13}, covers {14}, pause {15}, timeScale {16}",
 			Text ("lblMin"), Text ("lblSec"), Text ("lblCoin"), Text ("lblLevelHero"),
-			hero.transform.position.x, Hero_Controller.moveAward ? "right" : "left",
+			hero.transform.position.x, Hero_Controller.moveForward ? "right" : "left",
 			Scenes.Named ("health_bar_hero").GetComponent<UISprite> ().fillAmount, hero.GetComponent<Animator> ().lastTrigger,
 			Scenes.Named ("tower_hero_bar").GetComponent<UISprite> ().fillAmount, Scenes.Named ("tower_enemy_bar").GetComponent<UISprite> ().fillAmount,
 			GamePlay.listOfEnemy.Count, GamePlay.listOfHero.Count,

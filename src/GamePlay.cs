@@ -675,7 +675,7 @@ public class GamePlay : MonoBehaviour {
 			timeSkill=11;
 			InvokeRepeating("timeSkillCountDown",0, 1);
 			skill_enable1=true;
-			if(Hero_Controller.moveAward){
+			if(Hero_Controller.moveForward){
 				// The skill lands 1.25 world units in front of the hero, on the side it faces.
 				skill1(new Vector3(GameObject.FindGameObjectWithTag("hero").transform.position.x+1.2500001f,0,0));
 			}else{
@@ -716,7 +716,7 @@ public class GamePlay : MonoBehaviour {
 			timeSkill=11;
 			InvokeRepeating("timeSkillCountDown",0, 1);
 			skill_enable3=true;
-			if(Hero_Controller.moveAward){
+			if(Hero_Controller.moveForward){
 				skill3(new Vector3(GameObject.FindGameObjectWithTag("hero").transform.position.x+1.2500001f,0.4166667f,0f));
 			}else{
 				skill3(new Vector3(GameObject.FindGameObjectWithTag("hero").transform.position.x-1.2500001f,0.4166667f,0f));
@@ -758,7 +758,7 @@ public class GamePlay : MonoBehaviour {
 		// it faces the hero's direction.
 		GameObject ins=Instantiate(iceSkill,pos,fireSkill.transform.rotation)as GameObject;
 		ins.transform.parent=Bg.transform;
-		if(Hero_Controller.moveAward){
+		if(Hero_Controller.moveForward){
 			ins.transform.localScale=new Vector3(1,1,1);
 		}else{
 			ins.transform.localScale=new Vector3(-1,1,1);
@@ -920,9 +920,9 @@ public class GamePlay : MonoBehaviour {
 				// Touches above y = -25/60 set the facing by which side of the hero they fall on;
 				// lower touches, on the UI bar, are ignored.
 				if(posClick.x>GameObject.FindGameObjectWithTag("hero").transform.position.x && posClick.y > -25/60f){
-					Hero_Controller.moveAward=true;
+					Hero_Controller.moveForward=true;
 				}else if(posClick.x<GameObject.FindGameObjectWithTag("hero").transform.position.x && posClick.y > -25/60f){
-					Hero_Controller.moveAward=false;
+					Hero_Controller.moveForward=false;
 				}
 			}
 		}
@@ -934,7 +934,7 @@ public class GamePlay : MonoBehaviour {
 		RaycastHit2D hit=Physics2D.Raycast(ray.origin,ray.direction,Mathf.Infinity);
 		// Only clicks on the objects named Bg1 or Bg2 turn the hero right.
 		if(hit.collider.gameObject.name=="Bg1" || hit.collider.gameObject.name=="Bg2"){
-			Hero_Controller.moveAward=true;
+			Hero_Controller.moveForward=true;
 		}else{
 			Debug.Log("not clicked");
 		}

@@ -8,7 +8,7 @@ using System.Collections.Generic;
 /// </summary>
 public class Hero_Controller : MonoBehaviour {
 
-	public static bool moveAward;
+	public static bool moveForward;
 	public static bool status;
 	public static float speed;
 	public static string trig;
@@ -35,7 +35,7 @@ public class Hero_Controller : MonoBehaviour {
 		// CheckLevel writes.
 		CheckLevel ();
 		CheckInfo ();
-		moveAward = true;
+		moveForward = true;
 		canMove=true;
 		status = true;
 		speed = 0.18f;
@@ -109,7 +109,7 @@ public class Hero_Controller : MonoBehaviour {
 		if (GamePlay.listOfEnemy.Count > 1) {
 			SortList (GamePlay.listOfEnemy);
 				}
-		if (moveAward) {
+		if (moveForward) {
 			transform.Translate (Vector3.right * speed * Time.deltaTime);
 			// While moving right the sprite is kept with negative x scale; the leftward branch
 			// flips it back to positive.

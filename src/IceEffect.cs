@@ -12,7 +12,7 @@ public class IceEffect : MonoBehaviour {
 		hero = GameObject.FindGameObjectWithTag ("hero");
 		// The bolt travels forward and down in the hero's current facing: right when moving on,
 		// left when retreating.
-		if (Hero_Controller.moveAward) {
+		if (Hero_Controller.moveForward) {
 				iTween.MoveTo (gameObject, iTween.Hash ("position", new Vector3 (transform.position.x + 1.25000010f, transform.position.y - 1.875000150f, 0), "speed", 4, "easetype", "linear"));
 		}
 		else{
@@ -28,7 +28,7 @@ public class IceEffect : MonoBehaviour {
 		yield return new WaitForSeconds (0.45f);
 		iTween.ShakePosition (Bg, new Vector3 (0.03f, 0.03f, 0), 0.5f);
 		GameObject ice;
-		if (Hero_Controller.moveAward) {
+		if (Hero_Controller.moveForward) {
 				// The ice lands 1.25 units ahead of the hero, at y 0, in the facing read at spawn
 				// time.
 				ice = Instantiate (Ice, new Vector3 (hero.transform.position.x + 1.25000010f, 0, 0), Ice.transform.rotation) as GameObject;

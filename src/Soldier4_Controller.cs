@@ -85,9 +85,9 @@ public class Soldier4_Controller : MonoBehaviour {
 		gameObject.GetComponent<AudioSource> ().PlayOneShot (attackSound2);
 		// The spear spawns slightly above the soldier's origin. It is then parented under bg and
 		// scaled to 0.3 in that space.
-		GameObject spear_ = Instantiate (spear, new Vector3 (transform.position.x, transform.position.y + 0.05416667f, 0), spear.transform.rotation) as GameObject;
-		spear_.transform.parent = bg.transform;
-		spear_.transform.localScale = new Vector3 (0.3f, 0.3f, 1);
+		GameObject sp = Instantiate (spear, new Vector3 (transform.position.x, transform.position.y + 0.05416667f, 0), spear.transform.rotation) as GameObject;
+		sp.transform.parent = bg.transform;
+		sp.transform.localScale = new Vector3 (0.3f, 0.3f, 1);
 	}
 	void die()
 	{

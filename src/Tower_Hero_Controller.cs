@@ -10,23 +10,23 @@ public class Tower_Hero_Controller : MonoBehaviour {
 	public GameObject loseEff;
 	public static float health;
 	private float healthStart;
-	private int countDownt;
+	private int countDown;
 	public AudioClip bang;
 	public AudioClip dieSound;
 
 	void Start () {
 		CheckInfo ();
 		healthStart = health;
-		countDownt = 0;
+		countDown = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		Health_Progress.GetComponent<UISprite> ().fillAmount = (health / healthStart);
-		// countDownt makes Die run only once, on the first frame health is at or below zero.
+		// countDown makes Die run only once, on the first frame health is at or below zero.
 		if (health <= 0) {
-			countDownt++;
-			if (countDownt == 1) {
+			countDown++;
+			if (countDown == 1) {
 				Die ();
 			}
 		}

@@ -217,14 +217,14 @@ public class GameTests : SceneTest
 		LoadGame (1, 0);
 		EngineHost.TouchBegan (new Vector2 (100, 300));
 		EngineHost.Step (1f / 30);
-		Assert.False (Hero_Controller.moveAward);
+		Assert.False (Hero_Controller.moveForward);
 		EngineHost.TouchBegan (new Vector2 (700, 50));
 		EngineHost.Step (1f / 30);
-		Assert.False (Hero_Controller.moveAward);
+		Assert.False (Hero_Controller.moveForward);
 		// Right of the spawned hero, left of where his prefab stands.
 		EngineHost.TouchBegan (new Vector2 (300, 300));
 		EngineHost.Step (1f / 30);
-		Assert.True (Hero_Controller.moveAward);
+		Assert.True (Hero_Controller.moveForward);
 	}
 
 	[Fact]

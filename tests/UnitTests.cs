@@ -19,7 +19,7 @@ public class UnitTests : SceneTest
 		Frame ();
 		Assert.Equal ("attack", Trigger (hero));
 		Assert.Equal (0f, Hero_Controller.speed);
-		Hero_Controller.moveAward = false;
+		Hero_Controller.moveForward = false;
 		Wait (6);
 		Assert.Equal (-1.5f - 0.4166667f, hero.transform.position.x, 3);
 		Anim ("enemy1", "Attack");
