@@ -12,7 +12,7 @@ public class Menu_Controller : MonoBehaviour {
 	void Start ()
 	{
 		
-		// 1. Scale Image
+		// Scale Image
 		GameObject panel = GameObject.FindGameObjectWithTag("panel");
 		// Scales the menu against an 800x480 design size; a 1600x960 view gives (2, 2, 0).
 		Vector3 v3 = new Vector3(panel.GetComponent<UIPanel>().GetViewSize().x/800,
@@ -24,16 +24,16 @@ public class Menu_Controller : MonoBehaviour {
 		PlayerPrefs.SetFloat("scaleY",v3.y);
 		CheckInfo();
 		CheckSound();
-		// 2.get position
+		// get position
 		deco1_pos = deco1.transform.position;
 		deco2_pos = deco2.transform.position;
 		logo_pos = logo.transform.position;
-		// 3.Hide button
+		// Hide button
 		btnStart.SetActive(false);
 		btnMusic.SetActive(false);
 		btnSound.SetActive(false);
 		
-		// 4.move img
+		// move img
 		deco1.transform.position = new Vector3(deco1.transform.position.x-20,deco1.transform.position.y,0);
 		deco2.transform.position = new Vector3(deco2.transform.position.x+20,deco2.transform.position.y,0);
 		logo.transform.position = new Vector3(logo.transform.position.x,logo.transform.position.y+10,0);
@@ -41,7 +41,7 @@ public class Menu_Controller : MonoBehaviour {
 		iTween.MoveTo(deco2,iTween.Hash("position",deco2_pos,"time",1));
 		iTween.MoveTo(logo,iTween.Hash("position",logo_pos,"time",1));
 		
-		// 5.Show Button
+		// Show Button
 		StartCoroutine(startMenu());
 	}
 	IEnumerator startMenu()
